@@ -43,7 +43,9 @@ public static class Host
         cup.transform.position = new Vector3(0, 0, 3);
 
         var text = new GameObject("Stroke Text");
-        text.AddComponent<StrokeCounter>().stroke = text.AddComponent<TMP_Text>();
+        var counter = text.AddComponent<StrokeCounter>();
+        counter.stroke = text.AddComponent<TMP_Text>();
+        counter.RB = rb;
 
         var hole = new Hole(camera, arrow, ball, cup, text);
         foreach (GameObject o in hole.All) o.SendMessage("Start");
@@ -56,6 +58,8 @@ public static class Host
         foreach (GameObject o in hole.All) o.SendMessage("Update");
         if (hole.Ball.destroyed) return;
         var rb = hole.Ball.GetComponent<Rigidbody>();
+        rb.velocity += rb.force * 0.02f; // one 0.02 s step on mass 1
+        rb.force = Vector3.zero;
         rb.velocity = rb.velocity.normalized * Math.Max(0, rb.velocity.magnitude - Friction * FrameTime);
         hole.Ball.transform.position += rb.velocity * FrameTime;
         if ((hole.Ball.transform.position - hole.Cup.transform.position).magnitude < CupRadius)

@@ -132,11 +132,11 @@ namespace UnityEngine
         public void LookAt(Vector3 target, Vector3 up) { rotation = Quaternion.LookRotation(target - position, up); }
     }
 
-    // AddForce acts as one fixed step of 0.02 s on a body of mass 1, Unity's defaults; the host moves it.
+    // AddForce waits, as in Unity, for the host's physics step: one fixed step of 0.02 s on mass 1.
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity;
-        public void AddForce(Vector3 force) { velocity += force * 0.02f; }
+        public Vector3 velocity, angularVelocity, force;
+        public void AddForce(Vector3 force) { this.force += force; }
     }
 
     public class Collider : Component { }

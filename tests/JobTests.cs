@@ -61,15 +61,15 @@ public class JobTests
         Hole hole = Host.Build(scene);
         hole.Camera.transform.position = new Vector3(3, 5, -4);
         var rb = hole.Ball.GetComponent<Rigidbody>();
-        HoldAndRelease(hole.Ball, 30); // 0.5 s held: force 50, so a speed of 50 * 0.02
-        Near(new Vector3(-0.6f, 0, 0.8f), rb.velocity);
+        HoldAndRelease(hole.Ball, 30); // 0.5 s held: force 50
+        Near(new Vector3(-30, 0, 40), rb.force);
         Assert.Contains("Ball hit with force: 50", log.ToString());
         Assert.False(hole.Arrow.activeSelf);
         Assert.True(hole.Ball.GetComponent<AudioSource>().isPlaying);
 
-        rb.velocity = Vector3.zero;
+        rb.force = Vector3.zero;
         HoldAndRelease(hole.Ball, 0); // the charge was reset by the hit
-        Near(Vector3.zero, rb.velocity);
+        Near(Vector3.zero, rb.force);
     }
 
     [Theory]
@@ -97,7 +97,7 @@ public class JobTests
         Assert.Equal(Vector3.zero, rb.angularVelocity);
         Assert.True(hole.Arrow.activeSelf);
         HoldAndRelease(hole.Ball, 0);
-        Near(new Vector3(0, 0, 100 * Host.FrameTime * 0.02f), rb.velocity);
+        Near(new Vector3(0, 0, 100 * Host.FrameTime), rb.force);
     }
 
     [Theory]
@@ -126,12 +126,16 @@ public class JobTests
     }
 
     [Fact]
-    public void EachSpaceReleaseCountsAStroke()
+    public void EachShotCountsAStrokeButNoReleaseWhileRolling()
     {
         Hole hole = Host.Build("L1");
         Host.Shot(hole, 0.2f);
         Host.Shot(hole, 0.2f);
         Assert.Equal("Stroke: 2", hole.Text.GetComponent<TMP_Text>().text);
+        hole.Ball.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 1);
+        Input.released.Add(KeyCode.Space);
+        Host.Frame(hole);
+        Assert.Equal(2, hole.Text.GetComponent<StrokeCounter>().pointCount);
     }
 
     [Fact]
