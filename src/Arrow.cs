@@ -17,7 +17,7 @@ public class Arrow : MonoBehaviour
       Vector3 mousePosInScreen = Input.mousePosition;
       // A vector to store the position of the cursor in the screen 
       // and converts to world units, taking the position of the player too
-      Vector3 dirFromAtoB = (
+      Vector3 dirToCursor = (
           Camera.main.ScreenToWorldPoint
           (
               new Vector3
@@ -28,9 +28,9 @@ public class Arrow : MonoBehaviour
       ) - transform.position;
       // Overwrites the vertical component with a fixed 180, so the look target always sits far
       // above the object whatever the cursor height.
-      dirFromAtoB.y = 180f; // Sets the height to 180 so it points down
+      dirToCursor.y = 180f; // Sets the height to 180 so it points down
 
-        transform.LookAt(transform.position + dirFromAtoB, Vector3.up);
+        transform.LookAt(transform.position + dirToCursor, Vector3.up);
     }
    
 }
