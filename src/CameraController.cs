@@ -34,12 +34,12 @@ public class CameraController : MonoBehaviour
             transform.position += vel + horizontalVel; 
 
            
-            var targetOrientation = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y")); 
+            var mouseDelta = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y")); 
 
             // Allows the player to change the angle they're looking in using the mouse 
-            targetOrientation *= sensitivity; 
+            mouseDelta *= sensitivity; 
 
-            _mouseAbsolute += targetOrientation; 
+            _mouseAbsolute += mouseDelta; 
 
           
             // Pitch stops just short of 90 degrees so the view never flips over straight up or
